@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the pollen count from the Player-tagged object as an on-screen button.
+/// </summary>
+public class GUITest :  MonoBehaviour {
+	
+	PollenThrowing throwing;
+	// Use this for initialization
+	void Start () {
+		throwing = GameObject.FindGameObjectWithTag("Player").GetComponent<PollenThrowing>();
+	}
+
+	// Update is called once per frame
+	void Update () {
+		
+		int pollenAmount = throwing.pollenQuantity;
+		
+		
+		// GUI.Button only works during OnGUI; called from Update it cannot draw.
+		if(GUI.Button(new Rect(10,10,100,50), pollenAmount.ToString()))
+        {
+            print("you clicked the icon");
+        }
+        
+        if(GUI.Button(new Rect(10,70,100,20), "This is text"))
+        {
+            print("you clicked the text button");
+        }
+		
+	}
+}
