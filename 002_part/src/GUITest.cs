@@ -11,13 +11,12 @@ public class GUITest :  MonoBehaviour {
 		throwing = GameObject.FindGameObjectWithTag("Player").GetComponent<PollenThrowing>();
 	}
 
-	// Update is called once per frame
-	void Update () {
+	// OnGUI is called for drawing and handling GUI events
+	void OnGUI () {
 		
 		int pollenAmount = throwing.pollenQuantity;
 		
 		
-		// GUI.Button only works during OnGUI; called from Update it cannot draw.
 		if(GUI.Button(new Rect(10,10,100,50), pollenAmount.ToString()))
         {
             print("you clicked the icon");
