@@ -15,7 +15,7 @@ public class BackgroundDisplay : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		Vector2 camBackgroundPos = new Vector2 (camera.position.y, camera.position.x);
+		Vector2 camBackgroundPos = new Vector2 (camera.position.x, camera.position.y);
 		Vector3 newPosition = new Vector3 (camera.position.x, camera.position.y, camera.position.z+20);
 		// Larger distance divides the offset more, so farther layers scroll slower; distance 10
 		// scrolls at 1/20 of camera movement.
