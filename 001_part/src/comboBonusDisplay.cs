@@ -20,6 +20,7 @@ public class comboBonusDisplay : MonoBehaviour {
 		timer -= 1*Time.deltaTime;
 		transform.Translate (Vector3.up * Time.deltaTime);
 		if ((timer < 0) && (scale > 0)){
+			scale -= 1*Time.deltaTime;
 			transform.localScale = new Vector3 (scale , scale , scale);
 			// Spin grows as scale drops, since 5 is divided by scale each frame.
 			rotate += 0 - 5 / scale;
@@ -28,8 +29,8 @@ public class comboBonusDisplay : MonoBehaviour {
 			rotate += randSpin * Time.deltaTime ;
 			transform.rotation = Quaternion.Euler(0 , 0 , rotate);
 		}
-		// scale is never reduced here, so this destroy only happens if scale falls below 0.01
-		// elsewhere.
+		// The shrink branch lowers scale by 1 per second, so the pop-up is destroyed about a
+		// second after it starts shrinking.
 		if (scale < 0.01f){
 			Destroy (gameObject);
 		}
