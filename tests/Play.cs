@@ -14,6 +14,11 @@ public static class Play {
 	public static bool Logged (string text) { return Engine.log.Any(l => l.Contains(text)); }
 	public static bool Drawn (string text) { return Engine.drawn.Any(l => l.Contains(text)); }
 
+	// Runs frames with the keys held, one line each, until done; at most five seconds' worth.
+	public static void Until (System.Func<bool> done, string keys = "") {
+		for (int i = 0; i < 300 && !done(); i++) Host.Run("1 " + keys);
+	}
+
 	// Starts the scene and lets its first frame pass.
 	public static void Start (string scene) {
 		Host.Start(scene);
