@@ -75,7 +75,7 @@ namespace UnityEngine {
 			return Raycast(origin, direction, out hit, distance, DefaultRaycastLayers);
 		}
 
-		// The nearest box face along the ray; boxes the ray starts in are skipped.
+		// The nearest box face along the ray; boxes the ray starts in or on are skipped.
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask) {
 			hit = new RaycastHit();
 			Vector3 d = direction.normalized;
@@ -100,7 +100,7 @@ namespace UnityEngine {
 					if (t1 > near) { near = t1; axis = i; }
 					if (t2 < far) far = t2;
 				}
-				if (miss || axis < 0 || near < 0 || near > far || near > best) continue;
+				if (miss || axis < 0 || near <= 0 || near > far || near > best) continue;
 				float[] normal = new float[3];
 				normal[axis] = dir[axis] > 0 ? -1 : 1;
 				best = near;
