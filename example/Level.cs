@@ -93,7 +93,7 @@ public static partial class Host {
 		pickup.honeyGUIScript = honey;
 		pickup.hoverSpeed = 6;
 		pickup.poiSphere = interest;
-		Box(Make("beetle", 20, 0.3f, "enemyDestroyable"), 0.6f, 0.6f);
+		Box(Make("beetle", 20, 0.2f, "enemyDestroyable"), 0.5f, 0.4f);
 		Box(Make("checkpoint2", 23, 0.5f, "Respawn"), 1, 1, true);
 		foreach (float x in new[] { 26, 27.5f, 29 }) Box(Make("wasp", x, 2.5f, "enemyDestroyable"), 0.5f, 3);
 		GameObject distant = Make("snailView", 50, 1, "pointOfInterestInDistance");
@@ -106,12 +106,12 @@ public static partial class Host {
 		PhysicsObject push = rock.AddComponent<PhysicsObject>();
 		push.startforcex = 0.3f;
 		Box(Make("ant", 36, -2.7f, "enemy"), 0.6f, 0.6f);
-		Box(Make("checkpoint3", 37, -2.5f, "Respawn"), 1, 1, true);
 		GameObject spider = Make("spider", 41, 0, "enemy");
 		Box(spider, 0.4f, 0.4f, true);
 		spider.AddComponent<LineRenderer>();
 		spider.AddComponent<AIController>();
 		spider.AddComponent<SpiderAi>();
+		Box(Make("checkpoint3", 44, -2.5f, "Respawn"), 1, 1, true);
 		GameObject crate = Make("crate", 49, -1.6f, "physObjects");
 		crate.layer = 11;
 		Box(crate, 0.8f, 0.8f);
@@ -119,6 +119,7 @@ public static partial class Host {
 		Box(Make("snailStopper", 53, -1.5f), 0.2f, 1, true);
 		Snail(47);
 		Snail(55.5f);
+		Box(Make("checkpoint4", 59.5f, -2.5f, "Respawn"), 1, 1, true);
 		GameObject mushroom = Make("mushroom", 61, -2.7f, "enemy");
 		Box(mushroom, 0.6f, 0.6f);
 		Sound(mushroom, "spit");
