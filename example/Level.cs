@@ -14,7 +14,7 @@ public static partial class Host {
 		Surface("ground", 33, -4, 73, -3);
 		Surface("spiderCeiling", 39, 1, 43, 1.5f);
 		Surface("snailPlatform", 45, -3, 57, -2);
-		Surface("snailWall", 57, -2, 58, 0);
+		Surface("snailWall", 57, -3, 58, 0);
 		Surface("wallRight", 73, -4, 74, 6);
 
 		GameObject bee = Bee(0, 0.5f);
