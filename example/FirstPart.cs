@@ -81,14 +81,8 @@ public static partial class Host {
 		return Engine.Prefab(combo);
 	}
 
-	// The first part's shot, thrown by the bee's PollenThrowing.
 	static GameObject OlderPollen () {
-		GameObject shot = Make("oldPollen", 0, 0);
-		shot.AddComponent<tk2dSprite>();
-		shot.AddComponent<TrailRenderer>();
-		Body(shot);
-		Box(shot, 0.2f, 0.2f);
-		Sound(shot);
+		GameObject shot = Shot("oldPollen");
 		pollenController pollen = shot.AddComponent<pollenController>();
 		pollen.lifespan = 1.5f;
 		pollen.hit2 = Combo("hit2");

@@ -201,14 +201,19 @@ public static partial class Host {
 		return Engine.Prefab(bonus);
 	}
 
-	// The shot that PollenThrowing throws.
-	static GameObject Pollen () {
-		GameObject shot = Make("pollen", 0, 0);
+	// The body of a shot that PollenThrowing throws; each part gives it its own script.
+	static GameObject Shot (string name) {
+		GameObject shot = Make(name, 0, 0);
 		shot.AddComponent<tk2dSprite>();
 		shot.AddComponent<TrailRenderer>();
 		Body(shot);
 		Box(shot, 0.2f, 0.2f);
 		Sound(shot);
+		return shot;
+	}
+
+	static GameObject Pollen () {
+		GameObject shot = Shot("pollen");
 		PollenController pollen = shot.AddComponent<PollenController>();
 		pollen.lifespan = 1.5f;
 		pollen.hit2 = Bonus("hit2");
