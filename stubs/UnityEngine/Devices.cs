@@ -155,9 +155,8 @@ namespace UnityEngine {
 		public bool emit = true;
 		public Vector3 localVelocity;
 		public Vector3 rndVelocity;
-		public int minEmission = 10;
 
-		public void Emit () { Emit(minEmission); }
+		public void Emit () { Engine.Log(gameObject.name + " emits particles"); }
 		public void Emit (int count) { Engine.Log(gameObject.name + " emits " + count + " particles"); }
 	}
 
