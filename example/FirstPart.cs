@@ -54,7 +54,7 @@ public static partial class Host {
 		OlderSnail(17);
 		Box(Make("marker", 21, 0.1f, "snailColliders"), 0.2f, 0.5f, true);
 
-		foreach (float x in new[] { 26, 27.5f, 29 }) Box(Make("target", x, 2.5f, "enemyDestroyable"), 0.5f, 3);
+		foreach (float x in new[] { 2, 3.5f, 5 }) Box(Make("target", x, 3, "enemyDestroyable"), 0.5f, 3);
 	}
 
 	static Rigidbody Boulder (float x, float y) {

@@ -116,7 +116,6 @@ public class FirstPartTests {
 	[Fact]
 	public void TheOlderShotChainsPopUpsAndPitch () {
 		Play.Start("FirstPart");
-		Play.PlaceBee(24, 0.3f);
 		Host.Run("1 ctrl");
 		tk2dSprite shot = GameObject.Find("oldPollen(Clone)").GetComponent<tk2dSprite>();
 		Play.Until(() => GameObject.Find("hit2(Clone)") != null);
