@@ -103,9 +103,8 @@ public static partial class Host {
 	}
 
 	static string Place (Transform transform) {
-		Vector3 p = transform.position;
 		float turn = transform.rotation.eulerAngles.z;
-		string text = string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", p.x, p.y);
+		string text = Format(transform.position);
 		return turn > 0.05f && turn < 359.95f ? text + string.Format(CultureInfo.InvariantCulture, " turned {0:F1}", turn) : text;
 	}
 
