@@ -11,11 +11,11 @@ public static partial class Host {
 		Surface("wallLeft", -11, -3, -10, 6);
 		Surface("wall", 6, 0, 7, 3);
 		Surface("overhang", 7, 2.5f, 12, 3);
-		Surface("ground", 33, -4, 73, -3);
+		Surface("ground", 33, -4, 76, -3);
 		Surface("spiderCeiling", 39, 1, 43, 1.5f);
 		Surface("snailPlatform", 45, -3, 57, -2);
 		Surface("snailWall", 57, -3, 58, 0);
-		Surface("wallRight", 73, -4, 74, 6);
+		Surface("wallRight", 76, -4, 77, 6);
 
 		GameObject bee = Bee(0, 0.5f);
 		BodgyAudio audio = bee.AddComponent<BodgyAudio>();
@@ -119,19 +119,19 @@ public static partial class Host {
 		Box(Make("snailStopper", 53, -1.5f), 0.2f, 1, true);
 		Snail(47);
 		Snail(55.5f);
-		Box(Make("checkpoint4", 59.5f, -2.5f, "Respawn"), 1, 1, true);
-		GameObject mushroom = Make("mushroom", 61, -2.7f, "enemy");
+		Box(Make("checkpoint4", 60, -2.5f, "Respawn"), 1, 1, true);
+		GameObject mushroom = Make("mushroom", 64, -2.7f, "enemy");
 		Box(mushroom, 0.6f, 0.6f);
 		Sound(mushroom, "spit");
 		mushroom.AddComponent<AIController>();
 		Mushroom spitting = mushroom.AddComponent<Mushroom>();
-		spitting.shootDelay = 2;
+		spitting.shootDelay = 4;
 		spitting.wobbleSpeed = 4;
 		GameObject spit = Make("spit", 0, 0, "enemy");
 		Box(spit, 0.3f, 0.3f);
 		spit.AddComponent<MushroomSpit>().wobblespeed = 10;
 		spitting.projectile = Body(Engine.Prefab(spit));
-		GameObject worm = Make("worm", 65, -3.3f);
+		GameObject worm = Make("worm", 68, -3.3f);
 		Sound(worm, "wormPop");
 		Child(worm, "dirt").AddComponent<ParticleEmitter>();
 		Worm popping = worm.AddComponent<Worm>();
@@ -144,8 +144,8 @@ public static partial class Host {
 		GameObject splash = Make("splash", 0, 0);
 		splash.AddComponent<ParticleEmitter>();
 		drop.AddComponent<WaterDrop>().splash = Engine.Prefab(splash);
-		Make("waterSpawner", 68, 0).AddComponent<WaterSpawner>().waterDrop = Engine.Prefab(drop);
-		GameObject gate = Make("honeyGate", 71, -2);
+		Make("waterSpawner", 71, 0).AddComponent<WaterSpawner>().waterDrop = Engine.Prefab(drop);
+		GameObject gate = Make("honeyGate", 74, -2);
 		Box(gate, 1, 2, true);
 		gate.AddComponent<HoneyGate>();
 

@@ -14,9 +14,9 @@ public static class Play {
 	public static bool Logged (string text) { return Engine.log.Any(l => l.Contains(text)); }
 	public static bool Drawn (string text) { return Engine.drawn.Any(l => l.Contains(text)); }
 
-	// Runs frames with the keys held, one line each, until done; at most five seconds' worth.
-	public static void Until (System.Func<bool> done, string keys = "") {
-		for (int i = 0; i < 300 && !done(); i++) Host.Run("1 " + keys);
+	// Runs frames with the keys held, one line each, until done; at most five seconds' worth, or the frames given.
+	public static void Until (System.Func<bool> done, string keys = "", int frames = 300) {
+		for (int i = 0; i < frames && !done(); i++) Host.Run("1 " + keys);
 	}
 
 	// Starts the scene and lets its first frame pass.

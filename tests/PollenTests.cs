@@ -84,7 +84,7 @@ public class PollenTests {
 	[Fact]
 	public void TheHoneyGateEndsTheLevel () {
 		Play.Start("BodgyBee");
-		Play.PlaceBee(69, -2.5f);
+		Play.PlaceBee(72, -2.5f);
 		Host.Run("60 right");
 		Assert.Equal("EndScreen", Engine.loadedLevel);
 	}

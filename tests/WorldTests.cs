@@ -66,7 +66,8 @@ public class WorldTests {
 		Host.Run("300");
 		Assert.Null(GameObject.Find("spit(Clone)"));
 		Play.PlaceBee(58.3f, -2.5f);
-		Play.Until(() => GameObject.Find("spit(Clone)") != null);
+		// The first spit comes up to two delays (8 s) after the mushroom wakes.
+		Play.Until(() => GameObject.Find("spit(Clone)") != null, "", 480);
 		Assert.True(Play.Logged("sound spit on mushroom"));
 		Transform spit = GameObject.Find("spit(Clone)").transform;
 		Assert.True(spit.GetComponent<Rigidbody>().velocity.y > 4);
@@ -75,11 +76,29 @@ public class WorldTests {
 	}
 
 	[Fact]
+	public void FromTheSnailsWallTheBeeJumpsTheMushroomBetweenSpitsPassesTheWormAndReachesTheGate () {
+		Play.Start("BodgyBee");
+		Play.PlaceBee(57.5f, 0.5f);
+		Host.Run("40 right");
+		Play.Until(() => Play.Logged("sound spit on mushroom"), "", 480);
+		Host.Run("70");
+		Assert.Equal(8, Play.Bee.GetComponent<BodgyData>().lives);
+		Assert.InRange(Play.Bee.transform.position.x, 59.5f, 60.5f);
+		string heard = "";
+		foreach (string line in new[] { "35 right", "10 right space", "40 right space", "60 right", "60 right", "60 right" }) {
+			Host.Run(line);
+			heard += string.Join(" ", Engine.log);
+		}
+		Assert.Contains("sound wormPop on worm", heard);
+		Assert.Equal("EndScreen", Engine.loadedLevel);
+	}
+
+	[Fact]
 	public void TheWormPopsNearTheBeeAndWaterDropsGrowFallAndSplash () {
 		Play.Start("BodgyBee");
 		Host.Run("180");
 		Assert.False(Play.Logged("wormpop"));
-		Play.PlaceBee(63, -2.5f);
+		Play.PlaceBee(67, -2.5f);
 		Play.Until(() => Play.Logged("wormpop"));
 		Assert.True(Play.Logged("dirt emits") && Play.Logged("sound wormPop on worm"));
 		Host.Run("15");
