@@ -104,6 +104,12 @@ public class MovementTests {
 		Assert.Equal(0, wall.y);
 		Play.PlaceBee(5, 0.5f);
 		Assert.Equal(Vector2.zero, Bee.rayCaster.FindWallsToStickTo(false, false, false));
+		// The floor, 0.03 below the belly, is nearer than the wall, 0.08 ahead.
+		Bee.transform.position = new Vector3(5.68f, 0.18f, 0);
+		Bee.rayCaster.ResetForNewCycle();
+		wall = Bee.rayCaster.FindWallsToStickTo(true, false, false);
+		Assert.Equal(0, wall.x);
+		Assert.Equal(-0.03f, wall.y, 3);
 	}
 
 	[Fact]

@@ -311,7 +311,7 @@ public class BodgyRayCaster
 				bool correctWall  = 
 					!float.IsNaN( distanceThatIsNearest ) && 
 					!float.IsNaN( distance ) && 
-					( Mathf.Abs( distance ) < Mathf.Abs( distanceThatIsNearest ) );
+					( Mathf.Abs( distanceFromBodgysEdgeToWall( distance, ray.positiveDirection() ) ) < Mathf.Abs( distanceThatIsNearest ) );
 				
 				if( noOtherWalls || correctWall )
 				{
