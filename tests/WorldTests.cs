@@ -12,12 +12,13 @@ public class WorldTests {
 		GameObject[] snails = All("snail");
 		float[] least = { 99, 99 }, most = { -99, -99 };
 		float crate = 0;
-		string atLedge = null, atWall = null;
+		string atLedge = null, atWall = null, atStopper = null;
 		for (int i = 0; i < 720; i++) {
 			Host.Run("1");
 			crate = System.Math.Max(crate, Play.Position("crate").x);
 			if (snails[0].transform.position.x < 45.5f && snails[0].GetComponent<SnailAi>().speed.x > 0) atLedge = Clip(snails[0]);
 			if (snails[1].transform.position.x > 56.4f && snails[1].GetComponent<SnailAi>().speed.x < 0) atWall = Clip(snails[1]);
+			if (snails[0].transform.position.x > 52 && snails[0].GetComponent<SnailAi>().speed.x < 0) atStopper = Clip(snails[0]);
 			for (int s = 0; s < 2; s++) {
 				least[s] = System.Math.Min(least[s], snails[s].transform.position.x);
 				most[s] = System.Math.Max(most[s], snails[s].transform.position.x);
@@ -30,6 +31,7 @@ public class WorldTests {
 		Assert.InRange(most[1], 56.5f, 56.7f);
 		Assert.Equal("snailRight", atLedge);
 		Assert.Equal("snailLeft", atWall);
+		Assert.Equal("snailLeft", atStopper);
 	}
 
 	static string Clip (GameObject go) { return go.GetComponent<tk2dAnimatedSprite>().CurrentClip.name; }

@@ -66,6 +66,7 @@ public class SnailAi : MonoBehaviour {
 	    if(other.name == "snailStopper")
 		{
 			speed*=-1;
+			animatedSprite.Play(speed.x > 0 ? "snailRight" : "snailLeft");
 		}
 		
 	}
