@@ -31,6 +31,7 @@ public class AudioPlayer : MonoBehaviour {
 		windSound.maxDistance = 1000;
 		windSound.minDistance = 0;
 		windSound.volume = WIND_VOLUME;
+		windSound.Play();
 
 		bgMusic = gameObject.AddComponent<AudioSource>();
 		bgMusic.loop = false;
