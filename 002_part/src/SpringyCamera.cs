@@ -90,9 +90,9 @@ public class SpringyCamera : MonoBehaviour {
 			
 		// Acceleration tries to get to the target velocity
 		Vector2 retVal = targetVelocity - speed; 
-		// Divides by the speed gap over the radius; when both speeds match the divisor is zero and
-		// the vector becomes infinite or NaN before clamping.
-		retVal /= (Mathf.Abs(targetVelocity.magnitude - speed.magnitude)/radius);
+		// Divides by the speed gap over the radius; when both speeds match there is no gap to
+		// divide by, and the plain difference is clamped below.
+		if (targetVelocity.magnitude != speed.magnitude) retVal /= (Mathf.Abs(targetVelocity.magnitude - speed.magnitude)/radius);
 		
 		// Check if the acceleration is too fast
 		if (retVal.magnitude > MaxAcceleration())
