@@ -144,7 +144,7 @@ public class StoryCamera : MonoBehaviour {
 			arrived_to_point = float.NaN;
 			started_moving = Time.time;
 		}
-		else if (movingToPoint)
+		else if (movingToPoint && nextPoint < points.Count)
 		{
 			Vector3 goalPosition = ((Transform)points[nextPoint]).position;
 			float goalRotation = (float)rotations[nextPoint];
