@@ -34,8 +34,7 @@ public class BodgyRay {
 	
 	public
 	void debugRays(bool debug){
-		// Turns drawing on whatever debug is passed.
-		drawLines = true;
+		drawLines = debug;
 	}
 	
 	private
