@@ -43,10 +43,9 @@ public class ScreenFade : MonoBehaviour
         {
             // Grows in proportion to itself, so starting from zero it stays at zero.
             fade += fadespeed * fade * Time.deltaTime;
-            // Capped at 20, the default maxFade.
-            if (fade > 20f)
+            if (fade > maxFade)
             {
-                fade = 20f;
+                fade = maxFade;
             }
             RenderSettings.fog = false;
         }
