@@ -23,13 +23,9 @@ public class bodgyCheckpoint : MonoBehaviour {
 		// Pressing r sends this object to the last stored spawn point, which stays at the origin
 		// until a "Respawn" trigger is touched; z is left unchanged.
 		if (Input.GetKeyDown("r")){
-			var posX = spawnX;
 			var pos = transform.position;
-			pos.x = posX;
-			transform.position = pos;
-			var posY = spawnY;
-			pos = transform.position;
-			pos.y = posY;
+			pos.x = spawnX;
+			pos.y = spawnY;
 			transform.position = pos;
 		}
 	}

@@ -9,14 +9,10 @@ public class bodgyEnemyCollision : MonoBehaviour {
 	/// </summary>
 	public virtual void OnTriggerEnter (Collider other ){
 		if (other.tag == "enemy" || other.tag == "enemyDestroyable"){
-			var respawn = ((bodgyCheckpoint)GetComponent(typeof(bodgyCheckpoint)));
-			var posX = respawn.spawnX ;
+			var respawn = (bodgyCheckpoint)GetComponent(typeof(bodgyCheckpoint));
 			var pos = transform.position;
-			pos.x = posX;
-			transform.position = pos;
-			var posY = respawn.spawnY ;
-			pos = transform.position;
-			pos.y = posY;
+			pos.x = respawn.spawnX;
+			pos.y = respawn.spawnY;
 			transform.position = pos;
 		}
 		

@@ -26,9 +26,9 @@ public class checkpoints : MonoBehaviour {
 	public virtual void OnTriggerEnter (Collider other ){
 		// beenHit makes the sound, bonus pop-up and particles happen only on the first player
 		// touch.
-		if (!(beenHit) && other.tag == "Player"){
+		if (!beenHit && other.tag == "Player"){
 			gameObject.audio.Play();
-			var clone = (GameObject)Instantiate(bonusDisplay , transform.position + new Vector3 (0 , 0.5f , 0) , Quaternion.Euler(0 , 0 , 0));
+			Instantiate(bonusDisplay , transform.position + new Vector3 (0 , 0.5f , 0) , Quaternion.Euler(0 , 0 , 0));
 			particleEmitter.Emit ();
 			beenHit = true;
 		}

@@ -17,13 +17,13 @@ public class comboBonusDisplay : MonoBehaviour {
 	public virtual void Update (){
 		// The pop-up rises and spins at a random rate for about one second, then the shrink branch
 		// takes over.
-		timer -= 1*Time.deltaTime;
+		timer -= Time.deltaTime;
 		transform.Translate (Vector3.up * Time.deltaTime);
-		if ((timer < 0) && (scale > 0)){
-			scale -= 1*Time.deltaTime;
+		if (timer < 0 && scale > 0){
+			scale -= Time.deltaTime;
 			transform.localScale = new Vector3 (scale , scale , scale);
 			// Spin grows as scale drops, since 5 is divided by scale each frame.
-			rotate += 0 - 5 / scale;
+			rotate -= 5 / scale;
 			transform.rotation = Quaternion.Euler(0 , 0 , rotate);
 		}else{
 			rotate += randSpin * Time.deltaTime ;

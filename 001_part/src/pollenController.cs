@@ -18,7 +18,7 @@ public class pollenController : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update (){
-		lifespan -= 1 * Time.deltaTime;
+		lifespan -= Time.deltaTime;
 		// Gravity is applied as a per-frame downward force scaled by pollenGravity, on top of the
 		// rigidbody's own.
 		rigidbody.AddForce(new Vector2(0,-1).normalized*pollenGravity*Time.deltaTime);
@@ -28,7 +28,7 @@ public class pollenController : MonoBehaviour {
 		var sprite = (tk2dSprite)gameObject.GetComponent("tk2dSprite");
 		// The sprite shrinks by 0.1 per second from the scale of 3 set in Awake.
 		sprite.scale = sprite.scale - (new Vector3(0.1f,0.1f,0.1f)*Time.deltaTime);
-		var trail = ((TrailRenderer)GetComponent(typeof(TrailRenderer)));
+		var trail = (TrailRenderer)GetComponent(typeof(TrailRenderer));
 		trail.startWidth = trailSize;
 	}
 	
@@ -47,11 +47,11 @@ public class pollenController : MonoBehaviour {
 			if (chainNumber == 2){
 				print(chainNumber + "hit combo!");
 				// The pop-up is placed 3 units nearer the camera on z so it draws in front.
-				var clone2 = (GameObject)Instantiate(hit2 , transform.position - new Vector3(0 , 0 , 3) , Quaternion.Euler(0 , 0 , 0));
+				Instantiate(hit2 , transform.position - new Vector3(0 , 0 , 3) , Quaternion.Euler(0 , 0 , 0));
 				audio.pitch = 1.5f;
 			}
 			if (chainNumber == 3){ 
-				var clone3 = (GameObject)Instantiate(hit3 , transform.position - new Vector3(0 , 0 , 3) , Quaternion.Euler(0 , 0 , 0));
+				Instantiate(hit3 , transform.position - new Vector3(0 , 0 , 3) , Quaternion.Euler(0 , 0 , 0));
 				audio.pitch = 2;
 			}
 			audio.Play ();
