@@ -145,18 +145,18 @@ public class BodgyRayCaster
 	public Vector2 FindWallsToStickTo( bool checkBelly, bool checkTop, bool checkBehind )
 	{
 		ArrayList raysThatShouldCheck = new ArrayList();
-		raysThatShouldCheck.Add( (BodgyRay)rays[RAY_RIGHT] );
-		if( checkBehind ) raysThatShouldCheck.Add( (BodgyRay)rays[RAY_LEFT] );
+		raysThatShouldCheck.Add( rays[RAY_RIGHT] );
+		if( checkBehind ) raysThatShouldCheck.Add( rays[RAY_LEFT] );
 		if( checkBelly )
 		{
-			raysThatShouldCheck.Add( (BodgyRay)rays[RAY_BELLY_RIGHT] );
-			raysThatShouldCheck.Add( (BodgyRay)rays[RAY_BELLY_LEFT]  );
+			raysThatShouldCheck.Add( rays[RAY_BELLY_RIGHT] );
+			raysThatShouldCheck.Add( rays[RAY_BELLY_LEFT]  );
 		}
 		
 		if( checkTop )
 		{
-			raysThatShouldCheck.Add( (BodgyRay)rays[RAY_TOP_RIGHT] );
-			raysThatShouldCheck.Add( (BodgyRay)rays[RAY_TOP_LEFT]  );
+			raysThatShouldCheck.Add( rays[RAY_TOP_RIGHT] );
+			raysThatShouldCheck.Add( rays[RAY_TOP_LEFT]  );
 		}
 		
 		Vector2 wallFromBodgyVector = FindWalls( raysThatShouldCheck );

@@ -24,9 +24,9 @@ public class ForegroundController : MonoBehaviour {
 		
 		transform.position = new Vector3 ( cam.transform.position.x, cam.transform.position.y - 3, -3);
 		
-		float baggo = cam.transform.position.x - camStartPosX;
+		float camTravelX = cam.transform.position.x - camStartPosX;
 		// Ten world units of camera travel shift the texture by one full tile.
-		renderer.material.mainTextureOffset = new Vector2(baggo / 10, 0);	
+		renderer.material.mainTextureOffset = new Vector2(camTravelX / 10, 0);	
 	}
 	
 	

@@ -57,7 +57,7 @@ public class PlayerController : MonoBehaviour
 		// data.maxFallingSpeed. The ray caster must exist before the controllers and SetToFloor
 		// use it.
 		data				=	(BodgyData) GetComponent("BodgyData");
-		animSprite			=	(tk2dAnimatedSprite) GameObject.Find("visuals").GetComponent<tk2dAnimatedSprite>();
+		animSprite			=	GameObject.Find("visuals").GetComponent<tk2dAnimatedSprite>();
 		rayCaster			= 	new BodgyRayCaster( this );
 		canControl			=	true;
 		
@@ -312,8 +312,8 @@ public class PlayerController : MonoBehaviour
 	*/
 	public Vector2 FacingDirection()
 	{
-		Vector3 bellyDirection = gameObject.transform.right;	
-		return new Vector2(bellyDirection.x, bellyDirection.y);	
+		Vector3 facingDirection = gameObject.transform.right;	
+		return new Vector2(facingDirection.x, facingDirection.y);	
 	}
 	
 	/**
@@ -338,11 +338,7 @@ public class PlayerController : MonoBehaviour
 	*/
 	public Vector2 MovingDirection()
 	{
-		Vector2 walking = speedWalking;
-		Vector2 jumpGlide = speedJumpGlide;
-		Vector2 gravitation = speedGravitation;
-		
-		return ( walking + jumpGlide + gravitation ).normalized;
+		return ( speedWalking + speedJumpGlide + speedGravitation ).normalized;
 	}
 	
 	/**
@@ -350,11 +346,7 @@ public class PlayerController : MonoBehaviour
 	*/
 	public Vector2 Speed()
 	{
-		Vector2 walking = speedWalking;
-		Vector2 jumpGlide = speedJumpGlide;
-		Vector2 gravitation = speedGravitation;
-		
-		return walking + jumpGlide + gravitation;
+		return speedWalking + speedJumpGlide + speedGravitation;
 	}
 	
 	/**
@@ -417,7 +409,7 @@ public class PlayerController : MonoBehaviour
 	private void changeState( BodgyState newState )
 	{
 		stateForNextCycle 			= newState;
-		stateChangedDuringCycle 	= ( true );
+		stateChangedDuringCycle 	= true;
 	}
 	
 	/**

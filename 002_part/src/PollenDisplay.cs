@@ -18,9 +18,9 @@ public class PollenDisplay : MonoBehaviour {
 		int pollenquantity = bodgyRef.GetComponent<PollenThrowing> ().pollenQuantity;
 		// Kept 50 pixels in from the top left corner, one unit in front of the camera.
 		transform.position = screenPos.ScreenToWorldPoint (new Vector3 (50, screenPos.pixelHeight - 50, 1));
-		tk2dTextMesh temp = gameObject.GetComponent<tk2dTextMesh>();
-        temp.text = "POLLEN: " + pollenquantity;
+		tk2dTextMesh textMesh = gameObject.GetComponent<tk2dTextMesh>();
+        textMesh.text = "POLLEN: " + pollenquantity;
         // tk2d text meshes only show new text after Commit.
-        temp.Commit();
+        textMesh.Commit();
 	}
 }

@@ -18,7 +18,7 @@ public class PollenFlower : MonoBehaviour
 		//se non viene usato + aggiorno pollen di bodgy
 		if(canBeUsed && other.name == "bodgyBee")
 		{
-			GameObject temp = Instantiate(bonusDisplay, transform.position + new Vector3(0, 0.5f, 0), transform.rotation) as GameObject;
+			Instantiate(bonusDisplay, transform.position + new Vector3(0, 0.5f, 0), transform.rotation);
 			other.GetComponent<PollenThrowing>().pollenQuantity+=5;
 			particleEmitter.localVelocity = new Vector3(0, 0.2f, 0);
 			particleEmitter.rndVelocity = new Vector3(0, 0.2f, 0);

@@ -29,13 +29,13 @@ public class PollenThrowing : MonoBehaviour {
 			Debug.Log (finalVector);
 			
 			// Spawned 0.1 ahead along the throw so it doesn't start inside the bee.
-			GameObject temp = (GameObject)Instantiate(pollen,new Vector3(transform.position.x + 0.1f * finalVector.x, transform.position.y + 0.1f * finalVector.y,transform.position.z), transform.rotation);
+			GameObject shot = (GameObject)Instantiate(pollen,new Vector3(transform.position.x + 0.1f * finalVector.x, transform.position.y + 0.1f * finalVector.y,transform.position.z), transform.rotation);
 			
 			float forceScalarMultiplier = 800f + 160f * Vector2.Dot(controller.FacingDirection(), controller.speedWalking);
 			
 			// This fixed value overrides the speed-based one above it.
 			forceScalarMultiplier = 800f;
-			temp.rigidbody.AddForce(new Vector3(forceScalarMultiplier * finalVector.x, forceScalarMultiplier * finalVector.y, 0));
+			shot.rigidbody.AddForce(new Vector3(forceScalarMultiplier * finalVector.x, forceScalarMultiplier * finalVector.y, 0));
 			
 			pollenQuantity--;
 		}

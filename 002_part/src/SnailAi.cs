@@ -40,7 +40,7 @@ public class SnailAi : MonoBehaviour {
 		}	
 		
 		// Check for ground, change direction if none.
-		if( !Physics.Raycast( pos + speed * (snailSize/2f), Vector3.up * -1, out hit, 100f, 2<<7) || hit.distance > 1f )
+		if( !Physics.Raycast( pos + speed * (snailSize/2f), Vector3.up * -1, out hit, 100f, 1<<8) || hit.distance > 1f )
 		{
 			directionHasChanged = true;
 			speed *= -1;

@@ -24,7 +24,7 @@ public class WaterDrop : MonoBehaviour {
     /// Any collision spawns a splash and removes the drop.
     /// </summary>
     void OnCollisionEnter(Collision collision) {
-        GameObject newSplash = (GameObject)Instantiate(splash,transform.position,transform.rotation);
+        Instantiate(splash,transform.position,transform.rotation);
         Destroy(gameObject);
     }
 }

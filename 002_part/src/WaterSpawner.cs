@@ -18,7 +18,7 @@ public class WaterSpawner : MonoBehaviour {
         if (dropTime < 0) {
             // Resetting to exactly 1 drops any overshoot, so each gap runs slightly over a second.
             dropTime = 1f;
-            GameObject drop = Instantiate(waterDrop,transform.position,transform.rotation) as GameObject;    
+            Instantiate(waterDrop,transform.position,transform.rotation);    
         }
         
 	}

@@ -21,8 +21,7 @@ public class Worm : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	  Transform bee = GameObject.Find("bodgyBee").transform;
-        float bDist;   
-        bDist = Vector3.Distance(bee.position,transform.position);
+        float bDist = Vector3.Distance(bee.position,transform.position);
         popTimer += Time.deltaTime;
         // Pops only when the bee is within 4 units; the timer keeps counting meanwhile.
         if ((popTimer > popInterval)&&(bDist<4f)) {
