@@ -306,16 +306,17 @@ public class BodgyRayCaster
 			float distance = ray.findWall();
 			if( ray.wallCanBeSticked() && !float.IsNaN( distance ) )
 			{
+				float edgeDistance = distanceFromBodgysEdgeToWall( distance, ray.positiveDirection() );
 				// NaN stands for "no wall found yet", so the first stickable hit is always taken.
 				bool noOtherWalls = float.IsNaN( distanceThatIsNearest ); // Null == NaN
 				bool correctWall  = 
 					!float.IsNaN( distanceThatIsNearest ) && 
 					!float.IsNaN( distance ) && 
-					( Mathf.Abs( distanceFromBodgysEdgeToWall( distance, ray.positiveDirection() ) ) < Mathf.Abs( distanceThatIsNearest ) );
+					( Mathf.Abs( edgeDistance ) < Mathf.Abs( distanceThatIsNearest ) );
 				
 				if( noOtherWalls || correctWall )
 				{
-					distanceThatIsNearest = distanceFromBodgysEdgeToWall( distance, ray.positiveDirection() );
+					distanceThatIsNearest = edgeDistance;
 					wallDirection = ray.positiveDirection();
 				}
 			}
